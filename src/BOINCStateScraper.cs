@@ -331,7 +331,7 @@ namespace BOINCStatsScraper
       s = "プロジェクト\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000\u3000総功績値(功績値/日)\u3000\u3000\u3000\u3000\u3000\u3000\u3000順位(月,週,日)\r\n";
       s += "----------------------------------------------------\r\n";
       s += "BOINC総合";
-      for(j=0; j<length.StringWidth("BOINC総合"); j++) s += "　";
+      for(j=0; j<(32-length.StringWidth("BOINC総合"))/2; j++) s += "　";
       s += boinc_list.Items[0].SubItems[5].Text + "(+" + boinc_list.Items[0].SubItems[6].Text + ")";
       // Example: a 20-wide credit text gets (32-20)/2 = 6 full-width spaces, bringing it to about
       // 32 narrow widths.
