@@ -36,7 +36,7 @@ namespace BOINCStatsScraper
     private void Form3_Load(object sender, EventArgs e)
     {
       foreach (ListViewItem i in ((BOINCStateScraper)Owner).teamItems) {
-        team_list.Items.Add((ListViewItem)i.Clone());
+        team_list.Items.Add(new ListViewItem(new string[] { i.Text, i.SubItems[1].Text }));
       }
     }
     #endregion
