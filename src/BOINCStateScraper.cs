@@ -239,11 +239,11 @@ namespace BOINCStatsScraper
     {
       if ( bsr.isEmpty() ) return;
 
-      boinc_list.Items.Clear();
-
       // 抽出項目の選択
       if ( selectCregetNumber.Text != "" )
       {
+        boinc_list.Items.Clear();
+
         try {
           int n;
           // n is an offset from the total-credit column at index 5: 0 total, 1 per day, 2 per
@@ -263,7 +263,7 @@ namespace BOINCStatsScraper
           }
         }
         catch {
-          // An empty box skips filtering entirely, leaving the list cleared.
+          // An empty box skips filtering entirely, leaving the list as it was.
           selectCregetNumber.Text = "0";
           MessageBox.Show("数字を入力してください。", "Error",
             MessageBoxButtons.OK,

@@ -62,14 +62,14 @@ namespace BOINCStatsScraper
 
     /// <summary>
     /// Keeps rows whose column 5+n is at least Creget once the thousands commas are removed; rows
-    /// showing "-" are skipped. A column that is neither "-" nor a number makes Parse throw.
+    /// showing "-" or nothing are skipped. Any other column that is not a number makes Parse throw.
     /// </summary>
     public ArrayList getListItems(ulong Creget, int n)
     {
       ArrayList a = new ArrayList();
       a.Clear();
       foreach ( string[] s in listItems ) {
-        if ( s[(5+n)] != "-" ) {
+        if ( s[(5+n)] != "-" && s[(5+n)] != "" ) {
           if (ulong.Parse(s[(5+n)].Replace(",", "")) >= Creget) {
             a.Add(s);
           }
@@ -117,6 +117,10 @@ namespace BOINCStatsScraper
       catch 
       {
         throw new BoincStatsException("BOINC statsから情報を取得できませんでした。");
+      }
+      finally
+      {
+        response.Close();
       }
       
       // Only runs on success; every failure throws before this line.

@@ -11,12 +11,12 @@ namespace BOINCStatsScraper.Tests
     const string Up = "<img src=\"/graphics/up.gif\">&nbsp;", Down = "<img src=\"/graphics/down.gif\">&nbsp;",
       Equal = "<img src=\"/graphics/equal.gif\">&nbsp;";
 
-    static StatsPage Site()
+    static StatsPage Site(params string[][] more)
     {
-      return new StatsPage(
+      return new StatsPage(new[] {
         new[] { "<a href=\"/t\">合計</a>", Up + "1", Down + "2", Equal + "0", "10", "1,234,567", "1,000", "7,000", "30,000", "950" },
         new[] { "<a href=\"/p/1\">Rosetta</a>", Up + "5", Equal + "0", Equal + "0", "12", "800,000", "-", "0", "25,000", "800" },
-        new[] { "<a href=\"/p/2\">ワールド</a>", Down + "3", Up + "4", Equal + "0", "3", "434,567", "500", "3,500", "5,000", "450" });
+        new[] { "<a href=\"/p/2\">ワールド</a>", Down + "3", Up + "4", Equal + "0", "3", "434,567", "500", "3,500", "5,000", "450" } }.Concat(more).ToArray());
     }
 
     static BOINCStateScraper Fetched(StatsPage site)
@@ -73,12 +73,13 @@ namespace BOINCStatsScraper.Tests
     [Fact]
     public void Select_keeps_rows_at_or_above_number_in_chosen_column()
     {
-      using (StatsPage site = Site())
+      // The last row has only six cells, so its per-day and later columns are empty.
+      using (StatsPage site = Site(new[] { "Short", Up + "1", Equal + "0", Equal + "0", "4", "900" }))
       using (BOINCStateScraper form = Fetched(site)) {
         ToolStripItem column = Item(form, "selectCregit"), number = Item(form, "selectCregetNumber");
         column.Text = "功績値/日";
         number.Text = "0";
-        Item(form, "ToolButton_select").PerformClick();
+        Assert.Empty(WithDialogs(form, () => Item(form, "ToolButton_select").PerformClick()));
         Assert.Equal(new[] { "合計", "ワールド" }, Rows(form).Select(r => r[0]));
 
         column.Text = "功績値/月";
