@@ -39,7 +39,7 @@ namespace BOINCStatsScraper
     private System.Windows.Forms.ToolStrip toolStrip1;
     private System.Windows.Forms.ToolStripLabel toolStripLabel;
     private System.Windows.Forms.ToolStripTextBox selectCregetNumber;
-    private System.Windows.Forms.ToolStripSeparator toolStripButton1;
+    private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
     private System.Windows.Forms.ColumnHeader credit_average;
     private System.Windows.Forms.ToolStripMenuItem menu_generate;
     private System.Windows.Forms.ToolStripMenuItem Menu_text_nippou;
@@ -185,7 +185,7 @@ namespace BOINCStatsScraper
     /// The placeholder text is the combo box's initial value, so nothing is fetched until a team is
     /// chosen.
     /// </summary>
-    private void getBonicStats()
+    private void getBoincStats()
     {
       if ( team_name.Text == "チーム名を選択" ) return;
 
@@ -219,14 +219,14 @@ namespace BOINCStatsScraper
     #region 取得ボタン（メニュー）を押した
     private void Menu_Get_Click(object sender, EventArgs e)
     {
-      getBonicStats();
+      getBoincStats();
     }
     #endregion
 
     #region 取得ボタンを押した
-    private void toolStripButton3_Click(object sender, EventArgs e)
+    private void ToolButton_Get_Click(object sender, EventArgs e)
     {
-      getBonicStats();
+      getBoincStats();
     }
     #endregion
 
@@ -274,7 +274,7 @@ namespace BOINCStatsScraper
     #endregion
 
     #region 抽出ボタンを押した
-    private void toolStripButton2_Click(object sender, EventArgs e)
+    private void ToolButton_select_Click(object sender, EventArgs e)
     {
       selectListData();
     }
@@ -284,7 +284,7 @@ namespace BOINCStatsScraper
     /// <summary>
     /// Enter runs the filter; otherwise only digits, backspace and '.' are let through.
     /// </summary>
-    private void toolStripTextBox1_KeyPress(object sender, KeyPressEventArgs e)
+    private void selectCregetNumber_KeyPress(object sender, KeyPressEventArgs e)
     {
       // エンターキーが押されたか調べる
       if (e.KeyChar == (char)Keys.Enter) {
@@ -504,7 +504,7 @@ namespace BOINCStatsScraper
       this.toolStripLabel1 = new System.Windows.Forms.ToolStripLabel();
       this.team_name = new System.Windows.Forms.ToolStripComboBox();
       this.ToolButton_Get = new System.Windows.Forms.ToolStripButton();
-      this.toolStripButton1 = new System.Windows.Forms.ToolStripSeparator();
+      this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
       this.toolStripLabel = new System.Windows.Forms.ToolStripLabel();
       this.selectCregit = new System.Windows.Forms.ToolStripComboBox();
       this.selectCregetNumber = new System.Windows.Forms.ToolStripTextBox();
@@ -656,7 +656,7 @@ namespace BOINCStatsScraper
             this.toolStripLabel1,
             this.team_name,
             this.ToolButton_Get,
-            this.toolStripButton1,
+            this.toolStripSeparator1,
             this.toolStripLabel,
             this.selectCregit,
             this.selectCregetNumber,
@@ -689,12 +689,12 @@ namespace BOINCStatsScraper
       this.ToolButton_Get.Size = new System.Drawing.Size(23, 22);
       this.ToolButton_Get.Text = "取得";
       this.ToolButton_Get.ToolTipText = "BOINCStatsから情報を取得";
-      this.ToolButton_Get.Click += new System.EventHandler(this.toolStripButton3_Click);
+      this.ToolButton_Get.Click += new System.EventHandler(this.ToolButton_Get_Click);
       // 
-      // toolStripButton1
+      // toolStripSeparator1
       // 
-      this.toolStripButton1.Name = "toolStripButton1";
-      this.toolStripButton1.Size = new System.Drawing.Size(6, 25);
+      this.toolStripSeparator1.Name = "toolStripSeparator1";
+      this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
       // 
       // toolStripLabel
       // 
@@ -719,7 +719,7 @@ namespace BOINCStatsScraper
       this.selectCregetNumber.Size = new System.Drawing.Size(100, 25);
       this.selectCregetNumber.Text = "0";
       this.selectCregetNumber.TextBoxTextAlign = System.Windows.Forms.HorizontalAlignment.Right;
-      this.selectCregetNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.toolStripTextBox1_KeyPress);
+      this.selectCregetNumber.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.selectCregetNumber_KeyPress);
       // 
       // toolStripLabel2
       // 
@@ -736,7 +736,7 @@ namespace BOINCStatsScraper
       this.ToolButton_select.Size = new System.Drawing.Size(16, 22);
       this.ToolButton_select.Text = "選択";
       this.ToolButton_select.ToolTipText = "功績値が～以上のものを選び出す";
-      this.ToolButton_select.Click += new System.EventHandler(this.toolStripButton2_Click);
+      this.ToolButton_select.Click += new System.EventHandler(this.ToolButton_select_Click);
       // 
       // statusStrip1
       // 
