@@ -117,13 +117,11 @@ namespace BOINCStatsScraper
     /// </summary>
     private void reloadList()
     {
-      ArrayList listTemp = new ArrayList();
       MethodInvoker mi = delegate {
-        listTemp = bsr.ListItems;
         boinc_list.Items.Clear();
         // Each element is one scraped table row of ten strings, so each row maps straight onto the
         // ten columns.
-        foreach ( string[] s in listTemp )
+        foreach ( string[] s in bsr.ListItems )
         {
           boinc_list.Items.Add(new ListViewItem(s));
         }
@@ -253,10 +251,9 @@ namespace BOINCStatsScraper
           else if ( selectCregit.Text == "功績値/日" ) n = 1;
           else                                        n = 0;
 
-          ArrayList a = new ArrayList();
           // Also reached on Enter; a typed '.' passes the key filter but makes ulong.Parse throw,
           // which lands in the catch and resets the box to "0".
-          a = bsr.getListItems(ulong.Parse(selectCregetNumber.Text), n);
+          ArrayList a = bsr.getListItems(ulong.Parse(selectCregetNumber.Text), n);
           foreach ( string[] s in a )
           {
             boinc_list.Items.Add(new ListViewItem(s));
@@ -348,7 +345,7 @@ namespace BOINCStatsScraper
           s += boinc_list.Items[i].SubItems[4].Text + "(" + boinc_list.Items[i].SubItems[1].Text + "," + boinc_list.Items[i].SubItems[2].Text + "," +  boinc_list.Items[i].SubItems[3].Text + ")\r\n";
       }
       
-      Clipboard.SetDataObject(s.ToString());
+      Clipboard.SetDataObject(s);
       MessageBox.Show("クリップボードにコピーしました。", "生成");
     }
     #endregion

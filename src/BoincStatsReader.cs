@@ -67,10 +67,9 @@ namespace BOINCStatsScraper
     public ArrayList getListItems(ulong Creget, int n)
     {
       ArrayList a = new ArrayList();
-      a.Clear();
       foreach ( string[] s in listItems ) {
-        if ( s[(5+n)] != "-" && s[(5+n)] != "" ) {
-          if (ulong.Parse(s[(5+n)].Replace(",", "")) >= Creget) {
+        if ( s[5+n] != "-" && s[5+n] != "" ) {
+          if (ulong.Parse(s[5+n].Replace(",", "")) >= Creget) {
             a.Add(s);
           }
         }
